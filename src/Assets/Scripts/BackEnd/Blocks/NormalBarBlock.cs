@@ -1,0 +1,121 @@
+using Assets.Scripts.BackEnd.Blocks;
+using UnityEngine;
+
+namespace Assets.Scripts.BackEnd.Blocks
+{
+    /// <summary>
+    /// A three-piece straight bar centred on piece 0 at grid cell [2, 2].
+    /// </summary>
+    public class NormalBarBlock : BlockCore
+    {
+        public NormalBarBlock()
+        {
+            myFormIndex = Assets.Scripts.BackEnd.Blocks.Form.B;
+            // Three pieces: the centre and one at each end.
+            BlockCreate(3);
+        }
+        public NormalBarBlock(NormalBarBlock aBlock)
+            : base(aBlock)
+        {
+        }
+        public NormalBarBlock(System.Collections.Generic.List<int> someNumbers)
+            : base(someNumbers)
+        {
+            myFormIndex = Assets.Scripts.BackEnd.Blocks.Form.B;
+        }
+        public NormalBarBlock(int[,] myForm)
+            : base(myForm)
+        {
+            myFormIndex = Assets.Scripts.BackEnd.Blocks.Form.B;
+        }
+
+        /// <summary>
+        /// Spawns facing RIGHT, with pieces on either side of the centre along x.
+        /// </summary>
+        protected override void StartBlock()
+        {
+            ourCurrentBlockDir = BlockDirection.RIGHT;
+            BlockRight();
+            base.StartBlock();
+        }
+        #region Up
+        /// <summary>
+        /// UP and DOWN give the same cells with pieces 1 and 2 swapped, so a half turn flips the
+        /// ends.
+        /// </summary>
+        public override void BlockUp()
+        {
+            myForm[2, 2] = myBlockNumbers[0];
+            myForm[3, 2] = myBlockNumbers[1];
+            myForm[1, 2] = myBlockNumbers[2];
+            myPieceNodes[1].SetBlockCoordinate(0, 1);
+            myPieceNodes[2].SetBlockCoordinate(0, -1);
+            base.BlockUp();
+        }
+        #endregion
+
+        #region Right
+        public override void BlockRight()
+        {
+            myForm[2, 2] = myBlockNumbers[0];
+            myForm[2, 3] = myBlockNumbers[1];
+            myForm[2, 1] = myBlockNumbers[2];
+            myPieceNodes[1].SetBlockCoordinate(1, 0);
+            myPieceNodes[2].SetBlockCoordinate(-1, 0);
+            base.BlockRight();
+        }
+        #endregion
+
+        #region DOWN
+        public override void BlockDown()
+        {
+            myForm[2, 2] = myBlockNumbers[0];
+            myForm[1, 2] = myBlockNumbers[1];
+            myForm[3, 2] = myBlockNumbers[2];
+            myPieceNodes[1].SetBlockCoordinate(0, -1);
+            myPieceNodes[2].SetBlockCoordinate(0, 1);
+
+            base.BlockDown();
+        }
+        #endregion
+
+        #region LEFT
+        public override void BlockLeft()
+        {
+            myForm[2, 2] = myBlockNumbers[0];
+            myForm[2, 1] = myBlockNumbers[1];
+            myForm[2, 3] = myBlockNumbers[2];
+            myPieceNodes[1].SetBlockCoordinate(-1, 0);
+            myPieceNodes[2].SetBlockCoordinate(1, 0);
+            base.BlockLeft();
+        }
+        #endregion
+
+        #region SetUpBlockDir
+        /// <summary>
+        /// Entry order matches piece order; each list repeats the offsets of the matching Block
+        /// method.
+        /// </summary>
+        protected override void SetUpBlockRightDir()
+        {
+            ourFormBlockCoordinate[BlockDirection.RIGHT].Add(CreateVectorBy(1, 0));
+            ourFormBlockCoordinate[BlockDirection.RIGHT].Add(CreateVectorBy(-1, 0));
+        }
+        protected override void SetUpBlockDownDir()
+        {
+            ourFormBlockCoordinate[BlockDirection.DOWN].Add(CreateVectorBy(0, -1));
+            ourFormBlockCoordinate[BlockDirection.DOWN].Add(CreateVectorBy(0, 1));
+        }
+        public override void SetUpBlockLeftDir()
+        {
+            ourFormBlockCoordinate[BlockDirection.LEFT].Add(CreateVectorBy(-1, 0));
+            ourFormBlockCoordinate[BlockDirection.LEFT].Add(CreateVectorBy(1, 0));
+        }
+        protected override void SetUpBlockUpDir()
+        {
+            ourFormBlockCoordinate[BlockDirection.UP].Add(CreateVectorBy(0, 1));
+            ourFormBlockCoordinate[BlockDirection.UP].Add(CreateVectorBy(0, -1));
+        }
+        #endregion
+    }
+}
