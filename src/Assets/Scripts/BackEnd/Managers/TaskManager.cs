@@ -4,11 +4,6 @@ using UnityEngine;
 
 namespace Assets.Scripts.BackEnd.Managers
 {
-    /// <summary>
-    /// to serve the required goal's format (string)
-    /// </summary>
-    public enum OperatorType { ADDITION, SUBTRACT, MULTIPLICATION, DIVISION }    
-
     public class TaskManager
     {
         private static TaskManager myInstance;
