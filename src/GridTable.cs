@@ -112,12 +112,12 @@ public  class GridTable : MonoBehaviour
         Vector2Int To = new Vector2Int(aCellCoord.x + PermutationSize >= TableGrid.GRID_WIDTH ? TableGrid.GRID_WIDTH - 1 : aCellCoord.x + PermutationSize, aCellCoord.y + PermutationSize >= TableGrid.GRID_HEIGHT ? TableGrid.GRID_HEIGHT - 1 : aCellCoord.y + PermutationSize);
 
         //From my coordinate left to pattern length
-        List<int> HorizontalValues = TableGrid.Instance.GetHorizontalValues(aCellCoord.y, From.x, To.x);
+        List<int> HorizontalValues = TableGrid.Instance.GetHorizontalValues(aCellCoord.y, From.x, To.x + 1);
 
         //From my coordinate up to pattern length
-        List<int> VerticalValues = TableGrid.Instance.GetVerticalValues(aCellCoord.x, From.y, To.y);
+        List<int> VerticalValues = TableGrid.Instance.GetVerticalValues(aCellCoord.x, From.y, To.y + 1);
 
-        return 0;
+        return TaskManager.Instance.GetScoreFor(HorizontalValues) + TaskManager.Instance.GetScoreFor(VerticalValues);
     }
 
     private List<int> GatherCellValues(Vector2Int aDir, int currentIndex, int endValue, List<int> initialList) {

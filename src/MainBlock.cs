@@ -77,6 +77,8 @@ public class MainBlock : MonoBehaviour
 
     public void InstantDrop()
     {
+        while (mySelectedForm.VerticalAvailable())
+            StepDropping();
     }
 
     public void RotateBlock()

@@ -118,14 +118,14 @@ public class GameSceneTests
         }
         TableGrid.Instance.PutNumberOnCell(new Vector2Int(0, 6), 7);
 
-        // Upright over rows 5 to 8, the I block fills row 5.
+        // Upright over rows 5 to 8, the I block fills row 5 and has a digit in the top row.
         MainBlock Block = Play.Bring(Form.I);
         Play.Lines("up", "down", "space");
 
         MainBlock Next = Play.Find<MainBlock>();
         Assert.NotSame(Block, Next);
         string[] Expected = { "7..3...", "...1...", "...2...", "......." };
-        for (int y = 5; y <= 7; ++y)
+        for (int y = 5; y <= 8; ++y)
         {
             for (int x = 0; x < TableGrid.GRID_WIDTH; ++x)
             {
@@ -173,6 +173,22 @@ public class GameSceneTests
         Play.Lines("backspace", "space");
         Assert.Null(Play.Find<MainBlock>());
         Assert.Equal("X", Play.At(3, 8));
+    }
+
+    [Fact]
+    public void InstantDropTakesTheBlockToTheLowestFreeRow()
+    {
+        Play.Start("game");
+        MainBlock Block = Play.Bring(Form.O);
+        Block.InstantDrop();
+        Assert.Equal(new Vector2Int(3, 0), Block.MinPos);
+        Assert.Equal(new[] { "3", "4", "1", "2" }, new[] { Play.At(3, 0), Play.At(4, 0), Play.At(3, 1), Play.At(4, 1) });
+
+        Play.Lines("space");
+        Block = Play.Bring(Form.I);
+        Block.InstantDrop();
+        Assert.Equal(new Vector2Int(2, 2), Block.MinPos);
+        Assert.Equal("1", Play.At(3, 2));
     }
 
     [Fact]

@@ -122,13 +122,15 @@ namespace Assets.Scripts.BackEnd
 
         private void MoveDownToRow(int aRow) {
 
-            // The top row is copied down but never cleared, so it keeps its old digits.
+            // Each row from aRow up takes the digits of the row above; the top row is left empty.
             for (int row = aRow; row < GRID_HEIGHT - 1; ++row) {
                 for (int column = 0; column < GRID_WIDTH; ++column)
                 {
                     myGrid[row][column].PieceNumber = myGrid[row + 1][column].PieceNumber;
                 }
             }
+            for (int column = 0; column < GRID_WIDTH; ++column)
+                myGrid[GRID_HEIGHT - 1][column].PieceNumber = -1;
         }        
 
         public void ResetCell(Vector2Int aGridPos) {

@@ -78,12 +78,16 @@ namespace Assets.Scripts.BackEnd.Managers
         /// Assign a list of digits to be scored
         /// </summary>
         /// <param name="someDigit"></param>
-        /// <returns></returns>
+        /// <returns> how many runs of TaskLenght digits in the list meet the goal </returns>
         public int GetScoreFor(List<int> someDigit) { 
-            myDigits = new List<int>(someDigit);
+            int Score = 0;
             for (int Index = 0; Index + OperatorCount < someDigit.Count; ++Index) {
+                // Each run of TaskLenght digits is read from its first digit on.
+                myDigits = someDigit.GetRange(Index, TaskLenght);
+                if (TaskCompleted(0, myDigits[0]))
+                    ++Score;
             }
-            return 0;
+            return Score;
         }
 
         /// <summary>
