@@ -19,7 +19,7 @@ public static class Player
     /// <summary>
     /// Where the preview's lower left piece stands, to the right of the board.
     /// </summary>
-    public static readonly Vector2Int PREVIEW_CORNER = new Vector2Int(9, 4);
+    private static readonly Vector2Int PREVIEW_CORNER = new Vector2Int(9, 4);
 
     private static readonly Dictionary<string, KeyCode> ourKeys = new Dictionary<string, KeyCode>
     {
@@ -135,8 +135,8 @@ public static class Player
         StringBuilder Screen = new StringBuilder();
         if (Cells.Count > 0)
         {
-            int Left = Cells.Keys.Min(Cell => Cell.x), Right = Cells.Keys.Max(Cell => Cell.x);
-            for (int y = Cells.Keys.Max(Cell => Cell.y); y >= Cells.Keys.Min(Cell => Cell.y); --y)
+            int Left = Cells.Keys.Min(Cell => Cell.x), Right = Cells.Keys.Max(Cell => Cell.x), Bottom = Cells.Keys.Min(Cell => Cell.y);
+            for (int y = Cells.Keys.Max(Cell => Cell.y); y >= Bottom; --y)
             {
                 for (int x = Left; x <= Right; ++x)
                     Screen.Append(Cells.TryGetValue(new Vector2Int(x, y), out string Name) ? Name : " ");

@@ -21,7 +21,6 @@ namespace UnityEngine
         {
             GameObject Original = (GameObject)(Object)anOriginal;
             GameObject Copy = new GameObject(Original.name);
-            Copy.SetActive(Original.activeSelf);
             foreach (Component Part in Original.myComponents)
             {
                 Component NewPart = Copy.AddComponent(Part.GetType());
@@ -36,8 +35,7 @@ namespace UnityEngine
             }
             Copy.transform.SetParent(aParent);
             Copy.transform.position = aPosition;
-            if (Copy.activeSelf)
-                Engine.Awaken(Copy);
+            Engine.Awaken(Copy);
             return (T)(Object)Copy;
         }
 

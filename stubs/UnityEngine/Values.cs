@@ -20,8 +20,6 @@ namespace UnityEngine
         }
 
         public static Vector2Int operator +(Vector2Int a, Vector2Int b) => new Vector2Int(a.x + b.x, a.y + b.y);
-
-        public override string ToString() => $"({x}, {y})";
     }
 
     /// <summary>
