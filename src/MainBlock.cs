@@ -99,8 +99,10 @@ public class MainBlock : MonoBehaviour
 
     private void CreateBlockForm()
     {
-        // Pieces are appended, so calling this again on one block adds a second set on top of the
-        // first.
+        // A new form replaces the pieces of the one before it, so pieces and nodes stay one to one.
+        foreach (Piece OldPiece in myPieces)
+            Destroy(OldPiece.gameObject);
+        myPieces.Clear();
         for (int index = 0; index < mySelectedForm.PieceNodes.Count; index++)
         {
             Vector2Int blockCoor = mySelectedForm.PieceNodes[index].BlockCoordinate;

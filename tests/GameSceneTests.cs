@@ -48,6 +48,21 @@ public class GameSceneTests
             Assert.Equal(Node.PieceNumber.ToString(), Play.At(Node.Coordinate.x, Node.Coordinate.y));
         }
         Assert.True(Play.ShownAtTop(Second));
+
+        // A second form on the active block replaces its pieces, and it still turns.
+        int Pieces = Engine.Scene.Count(Item => Item.GetComponent<Piece>() != null);
+        Play.Find<MainBlock>().ChangeBlockForm(Play.Find<BlockPreview>().PreviewBlock);
+        Play.Lines("up");
+        Assert.Equal(Pieces, Engine.Scene.Count(Item => Item.GetComponent<Piece>() != null));
+
+        // The copy of a falling block starts at the top in its facing; the block stays where it is.
+        BlockCore Falling = new Hard_Z_Block(new List<int> { 1, 2, 3, 4 });
+        Falling.MoveVertical();
+        Falling.BlockRotate();
+        BlockCore Copy = new BlockCore(Falling);
+        Assert.Equal(new Vector2Int(3, 7), Falling.CoreNode.Coordinate);
+        Assert.Equal(new Vector2Int(3, 8), Copy.CoreNode.Coordinate);
+        Assert.Equal(Falling.PieceNodes.Select(Node => Node.BlockCoordinate), Copy.PieceNodes.Select(Node => Node.BlockCoordinate));
     }
 
     [Fact]
@@ -105,6 +120,12 @@ public class GameSceneTests
         Play.Lines("up", "down", "down", "down", "down", "down", "down", "down", "down", "up");
         Assert.Equal(new Vector2Int(0, 0), Block.MinPos);
         Assert.Equal(new Vector2Int(3, 0), Block.MaxPos);
+
+        // After a direct turn to UP, the next turn is to RIGHT.
+        BlockCore Turned = new Hard_Z_Block(new List<int> { 1, 2, 3, 4 });
+        Turned.BlockRotate(Assets.Scripts.BackEnd.Blocks.BlockDirection.UP);
+        Turned.BlockRotate();
+        Assert.Equal(new[] { new Vector2Int(1, 0), new Vector2Int(0, 1), new Vector2Int(-1, 1) }, Turned.PieceNodes.Skip(1).Select(Node => Node.BlockCoordinate));
     }
 
     [Fact]

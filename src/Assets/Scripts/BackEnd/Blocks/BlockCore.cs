@@ -141,20 +141,20 @@ namespace Assets.Scripts.BackEnd.Blocks
         }
 
         /// <summary>
-        /// Shares the form array, number list, node list and offset dictionary with the source
-        /// block, so changes through either block show in both.
+        /// Copies the form array, numbers and nodes of the source block in its current facing and
+        /// shares only the offset dictionary, which no block changes after it is built.
         /// </summary>
         public BlockCore(BlockCore aBlock) {
             myFormIndex = aBlock.FormIndex;
-            myForm = aBlock.Form;
-            myBlockNumbers = aBlock.myBlockNumbers;
-            myPieceNodes = aBlock.myPieceNodes;
+            myForm = (int[,])aBlock.Form.Clone();
+            SetPieceData(aBlock.myBlockNumbers);
+            for (int i = 0; i < myPieceNodes.Count; ++i)
+                myPieceNodes[i].SetBlockCoordinate(aBlock.myPieceNodes[i].BlockCoordinate.x, aBlock.myPieceNodes[i].BlockCoordinate.y);
 
             ourCurrentBlockDir = aBlock.ourCurrentBlockDir;
             ourFormBlockCoordinate = aBlock.ourFormBlockCoordinate;
 
-            // Moves the shared nodes back to the start cell, which also moves them for the source
-            // block.
+            // Moves the copy's own nodes to the start cell; the source block stays where it is.
             StartBlock();
         }
 
@@ -219,6 +219,9 @@ namespace Assets.Scripts.BackEnd.Blocks
 
             // Offsets are applied relative to the core node's coordinate.
             CoreNode.RotateChild(ourFormBlockCoordinate[ourCurrentBlockDir]);
+            BlockReset();
+            foreach (PieceNode Node in myPieceNodes)
+                myForm[2 + Node.BlockCoordinate.y, 2 + Node.BlockCoordinate.x] = Node.PieceNumber;
         }
 
         /// <summary>
@@ -226,6 +229,7 @@ namespace Assets.Scripts.BackEnd.Blocks
         /// </summary>
         /// <param name="aDir">direction to rotate to</param>        
         public void BlockRotate(BlockDirection aDir) {
+            ourCurrentBlockDir = aDir;
             // The form is cleared first, so the subclass hook writes into a blank table.
             BlockReset();
             if (aDir == BlockDirection.UP)
