@@ -135,8 +135,8 @@ namespace Assets.Scripts.BackEnd.Blocks
             SetAllDirectionForm();
         }
 
-        public BlockCore(int[,] myForm) {
-            this.myForm = myForm;
+        public BlockCore(int[,] aForm) {
+            myForm = aForm;
             SetAllDirectionForm();
         }
 

@@ -29,8 +29,8 @@ namespace Assets.Scripts.BackEnd.Blocks
         {
             myFormIndex = Assets.Scripts.BackEnd.Blocks.Form.Z;
         }
-        public Hard_Z_Block(int[,] myForm)
-            : base(myForm)
+        public Hard_Z_Block(int[,] aForm)
+            : base(aForm)
         {
             myFormIndex = Assets.Scripts.BackEnd.Blocks.Form.Z;
         }

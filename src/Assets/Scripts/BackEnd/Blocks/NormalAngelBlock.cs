@@ -23,8 +23,8 @@ namespace Assets.Scripts.BackEnd.Blocks
         {
             myFormIndex = Assets.Scripts.BackEnd.Blocks.Form.A;
         }
-        public NormalAngelBlock(int[,] myForm)
-            : base(myForm)
+        public NormalAngelBlock(int[,] aForm)
+            : base(aForm)
         {
             myFormIndex = Assets.Scripts.BackEnd.Blocks.Form.A;
         }

@@ -23,8 +23,8 @@ namespace Assets.Scripts.BackEnd.Blocks
         {
             myFormIndex = Assets.Scripts.BackEnd.Blocks.Form.B;
         }
-        public NormalBarBlock(int[,] myForm)
-            : base(myForm)
+        public NormalBarBlock(int[,] aForm)
+            : base(aForm)
         {
             myFormIndex = Assets.Scripts.BackEnd.Blocks.Form.B;
         }
