@@ -57,9 +57,7 @@ public class BlockPreview : MonoBehaviour
 
     private void FormBlock()
     {
-        List<int> gridBlockCoor = new List<int>();
-
-        gridBlockCoor = BlockTools.BlockConvert(PreviewBlock.Form);
+        List<int> gridBlockCoor = BlockTools.BlockConvert(PreviewBlock.Form);
 
         int index = 0;
 

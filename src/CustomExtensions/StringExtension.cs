@@ -23,7 +23,7 @@ namespace CustomExtensions
             double Result;
             // Accepts anything double parses, such as decimals or exponents, so int parsing can
             // still fail afterwards.
-            return double.TryParse(Convert.ToString(str), out Result);
+            return double.TryParse(str, out Result);
         }
     }
 }

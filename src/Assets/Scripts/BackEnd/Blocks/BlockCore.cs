@@ -185,7 +185,7 @@ namespace Assets.Scripts.BackEnd.Blocks
         /// <returns> True if able to rotate, false if not </returns>
         public bool RotateAvailable() {
             // Checks the next facing in the same order BlockRotate uses, wrapping MAX back to UP.
-            BlockDirection targetDir = (BlockDirection)ourCurrentBlockDir + 1;
+            BlockDirection targetDir = ourCurrentBlockDir + 1;
             if (targetDir == BlockDirection.MAX)
                 targetDir = BlockDirection.UP;
 

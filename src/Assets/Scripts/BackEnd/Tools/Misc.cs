@@ -15,12 +15,9 @@ namespace Assets.Scripts.BackEnd.Tools
         /// <param name="b"> the ending point for swap </param>
         public static void Swap<T>(ref T a, ref T b)
         {
-            // Both values are read before writing, so passing the same variable twice leaves it
-            // unchanged.
             T tmp = a;
-            T tmp2 = b;
+            a = b;
             b = tmp;
-            a = tmp2;
         }
     }
 }

@@ -16,7 +16,7 @@ namespace Assets.Scripts.BackEnd.Tools.Mathematical
         {
             if (start == end)
             {
-                initList.Add(new List<T>(nums.ToList()));
+                initList.Add(nums.ToList());
             }
             else
             {
