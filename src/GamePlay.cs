@@ -219,9 +219,9 @@ public class GamePlay : MonoBehaviour
     private Form GenerateFormRandomly()
     {
         if (myPlayDifficulty == Difficulty.NORMAL)
-            return (Form)Random.Range(1, 3);
+            return (Form)Random.Range((int)Form.B, (int)Form.O);
         else if (myPlayDifficulty == Difficulty.HARD)
-            return (Form)Random.Range(3, 10);
+            return (Form)Random.Range((int)Form.O, (int)Form.MAX);
         else
             return Form.E;
     }
